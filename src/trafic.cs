@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class trafic : MonoBehaviour
+{
+    public void SHowTrafic()
+    {
+        gameObject.SetActive(true);
+    }
+}
