@@ -92,11 +92,16 @@ public static class Host
             spawn.loadsceneEND = Add("loadsceneEND");
             spawn.Maxscore = Add("Maxscore").AddComponent<Text>();
         }
+        SendToActive("Start");
+    }
+
+    static void SendToActive(string methodName)
+    {
         foreach (GameObject item in scene.ToArray())
         {
             if (item.activeSelf)
             {
-                item.SendMessage("Start");
+                item.SendMessage(methodName);
             }
         }
     }
@@ -107,13 +112,7 @@ public static class Host
     /// </summary>
     public static void Frame()
     {
-        foreach (GameObject item in scene.ToArray())
-        {
-            if (item.activeSelf)
-            {
-                item.SendMessage("Update");
-            }
-        }
+        SendToActive("Update");
         List<string> shown = new List<string>();
         foreach (GameObject item in scene)
         {
