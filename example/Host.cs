@@ -28,14 +28,12 @@ public static class Host
                 Console.WriteLine("No object named " + words[0]);
                 continue;
             }
+            object argument = null;
             if (words.Length > 2)
             {
-                target.SendMessage(words[1], int.TryParse(words[2], out int number) ? number : words[2]);
+                argument = int.TryParse(words[2], out int number) ? number : words[2];
             }
-            else
-            {
-                target.SendMessage(words[1]);
-            }
+            target.SendMessage(words[1], argument);
             Frame();
         }
     }
