@@ -3,10 +3,6 @@ using UnityEngine;
 
 public class RewardVideo : MonoBehaviour
 {
-    public RewardVideo()
-    {
-    }
-
     public void RewardBtn1()
     {
         Advertisements.Instance.ShowRewardedVideo(CompleteMethod);

@@ -9,10 +9,6 @@ public class Spawnsystem : MonoBehaviour
     public Text Maxscore;
     int value;
 
-    public Spawnsystem()
-    {
-    }
-
     // Use this for initialization
     void Start()
     {
