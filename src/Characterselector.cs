@@ -62,9 +62,9 @@ public class Characterselector : MonoBehaviour
     /// 0 steps left and 1 steps right, keeping indexSlider within 0 to 4. The price shown belongs
     /// to the character landed on; moving right from 2 shows "400.00" and lands on 3.
     /// </summary>
-    public void Arrowsliders(int intt)
+    public void Arrowsliders(int direction)
     {
-        if (intt == 0)
+        if (direction == 0)
         {
             if (indexSlider > 0)
             {
@@ -92,7 +92,7 @@ public class Characterselector : MonoBehaviour
 
             }
         }
-        else if (intt == 1)
+        else if (direction == 1)
         {
             if (indexSlider < 4)
             {

@@ -21,9 +21,9 @@ public class RewardVideo : MonoBehaviour
             PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins") + 15);
         }
     }
-    void CompleteMethod1(bool completed1)
+    void CompleteMethod1(bool completed)
     {
-        if (completed1)
+        if (completed)
         {
             PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins") + 30);
         }
